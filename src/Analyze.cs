@@ -105,7 +105,7 @@ namespace RemoteControlForAnalyze {
 						break;
 					}
 					freq += kHz_step;
-					if(i < 99) {
+					if(i < 98) {
 						next_freq = freq + kHz_step;
 					} else {
 						next_freq = freq + kHz_step + 1;

@@ -150,8 +150,8 @@ namespace RemoteControlForAnalyze {
 			} else if(UdpSocket != null) {
 				List<byte> rcvList = new List<byte>();
 				byte data;
-				// Takes at most one byte per call and returns null when nothing is buffered.
-				if(ws_rx_buff.Get(out data) == true) {
+				// Takes all that is buffered and returns null when nothing is.
+				while(ws_rx_buff.Get(out data) == true) {
 					rcvList.Add(data);
 				}
 				if(rcvList.Count > 0) {
@@ -202,16 +202,15 @@ namespace RemoteControlForAnalyze {
 			List<byte> rcvList = new List<byte>();
 			byte data;
 			if(com_port != null) {
-				// Spins with no timeout until CR arrives; on this path the CR stays at the end of
-				// the result.
+				// Spins with no timeout until CR arrives; the CR is dropped.
 				while(true) {
 					while (ws_rx_buff.Get(out data) == false) {
 						Thread.Sleep(0);
 					}
-					rcvList.Add(data);
 					if(data == 0x0D) {
 						break;
 					}
+					rcvList.Add(data);
 				}
 				if(rcvList.Count > 0) {
 					string retStr = Encoding.ASCII.GetString(rcvList.ToArray());
@@ -220,7 +219,7 @@ namespace RemoteControlForAnalyze {
 			}
 			if(UdpSocket != null) {
 				try {
-					// Same spin, but the CR is dropped, so an empty line comes back as "".
+					// Same spin; the CR is dropped, so an empty line comes back as "".
 					while(true) {
 						while (ws_rx_buff.Get(out data) == false) {
 							Thread.Sleep(0);
