@@ -225,6 +225,12 @@ namespace RemoteControlForAnalyze {
 				}
 				pos += 5 + bar_width;
 			}
+			pen1.Dispose();
+			pen2.Dispose();
+			game_line_pen.Dispose();
+			marker_pen.Dispose();
+			kakko_pen.Dispose();
+			g.Dispose();
 		}
 
 		/// <summary>

@@ -11,6 +11,8 @@ namespace RemoteControlForAnalyze {
 		private Analyze analyze = new Analyze();
 		// BAND_SCOPE送信後、次の受信はXMLの応答
 		private bool band_scope_xml_pending = false;
+		// 帯域スコープのパラメータ受信済み(それまではステップが0で、バーの周波数を求められない)
+		private bool band_scope_initialized = false;
 
 		/// <summary>
 		/// コンストラクタ
@@ -89,6 +91,7 @@ namespace RemoteControlForAnalyze {
 							UInt32.Parse(xml.SelectSingleNode("band_scope/center_frequency").InnerText),
 							UInt32.Parse(xml.SelectSingleNode("band_scope/span").InnerText),
 							UInt32.Parse(xml.SelectSingleNode("band_scope/step").InnerText));
+						band_scope_initialized = true;
 					}
 					analyze.ShowBandScope(pictureBoxBandScope);
 					continue;
@@ -115,7 +118,7 @@ namespace RemoteControlForAnalyze {
 		/// </summary>
 		private void pictureBoxBandScope_MouseClick(object sender, MouseEventArgs e) {
 			UInt32 pos = (UInt32)(e.X + 1) / 6;	// バーはx=2から6px間隔
-			if(pos >= 100) {
+			if((pos >= 100) || !band_scope_initialized) {
 				return;
 			}
 			analyze.SetCurrentbandScopeBarPosition(pos);

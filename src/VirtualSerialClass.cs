@@ -145,9 +145,8 @@ namespace RemoteControlForAnalyze {
 		/// 受信バッファを読み出します。
 		/// </summary>
 		public string ReadExisting() {
-			if(com_port != null) {
-				return com_port.ReadExisting();
-			} else if(UdpSocket != null) {
+			// On COM, DataReceived moves the port's data into ws_rx_buff, so both branches read from it.
+			if((com_port != null) || (UdpSocket != null)) {
 				List<byte> rcvList = new List<byte>();
 				byte data;
 				// Takes all that is buffered and returns null when nothing is.
@@ -246,10 +245,8 @@ namespace RemoteControlForAnalyze {
 		/// </summary>
 		public int ReadByte() {
 			byte data;
-			if(com_port != null) {
-				// Throws TimeoutException after the 2000 ms ReadTimeout if nothing arrives.
-				return com_port.ReadByte();
-			} else if(UdpSocket != null) {
+			// On COM too, read what DataReceived put in ws_rx_buff.
+			if((com_port != null) || (UdpSocket != null)) {
 				while (ws_rx_buff.Get(out data) == false) {
 					Thread.Sleep(0);
 				}
@@ -358,8 +355,10 @@ namespace RemoteControlForAnalyze {
 			uint ep = wp;	// 終了ﾎﾟｲﾝﾀｰ
 			uint sp = rp;	// 開始ﾎﾟｲﾝﾀｰ
 			ep = (ep + size) & (BuffSize - 1);
-			if(ep != sp) {
-				data.CopyTo(buff, wp);	// 追加
+			if(size <= ((sp - wp - 1) & (BuffSize - 1))) {	// 空き容量内
+				for(uint i = 0; i < size; i++) {
+					buff[(wp + i) & (BuffSize - 1)] = data[i];	// 追加(末尾で折り返す)
+				}
 				wp = ep;
 				return true;
 			} else {

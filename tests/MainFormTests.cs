@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -31,6 +32,17 @@ namespace RemoteControlForAnalyze.Tests {
 			Assert.Single(list.Items.Cast<ListViewItem>());
 			Assert.Equal("101", list.Items[0].SubItems[2].Text);
 			Assert.Equal("e", list.Items[0].SubItems[7].Text);
+		}
+
+		[Fact]
+		public void ClickOnBandScopeBeforeItsParametersIsIgnored() {
+			using(MainForm form = new MainForm()) {
+				Label label = Find<Label>(form, "labelMarker");
+				string before = label.Text;
+				typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(Find<PictureBox>(form, "pictureBoxBandScope"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 300, 100, 0) });
+				Assert.Equal(before, label.Text);
+			}
 		}
 	}
 }
