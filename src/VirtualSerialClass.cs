@@ -75,7 +75,6 @@ namespace RemoteControlForAnalyze {
 		/// exception drops that event's bytes.
 		/// </summary>
 		private void com_port_DataReceived(object sender, SerialDataReceivedEventArgs e) {
-			Encoding SJIST = Encoding.GetEncoding("Shift_JIS");
 			try {
 				string s = com_port.ReadExisting();
 				for(int i = 0; i < s.Length; i++) {
@@ -212,8 +211,7 @@ namespace RemoteControlForAnalyze {
 					rcvList.Add(data);
 				}
 				if(rcvList.Count > 0) {
-					string retStr = Encoding.ASCII.GetString(rcvList.ToArray());
-					return retStr;
+					return Encoding.ASCII.GetString(rcvList.ToArray());
 				}
 			}
 			if(UdpSocket != null) {
@@ -229,8 +227,7 @@ namespace RemoteControlForAnalyze {
 						rcvList.Add(data);
 					}
 					if(rcvList.Count > 0) {
-						string retStr = Encoding.ASCII.GetString(rcvList.ToArray());
-						return retStr;
+						return Encoding.ASCII.GetString(rcvList.ToArray());
 					}
 				}
 				catch(Exception) {
