@@ -193,13 +193,13 @@ namespace RemoteControlForAnalyze {
 			//布地、指定した幅と色を持つ鉛筆を作る
 			System.Drawing.Pen pen1 = new System.Drawing.Pen(System.Drawing.Color.DodgerBlue, 5); // dB値をの位置を示す線の色、幅
 			System.Drawing.Pen pen2 = new System.Drawing.Pen(System.Drawing.Color.SpringGreen, 5); // Markerをの位置を示す線の色、幅
-			System.Drawing.Pen game_line_pen = new System.Drawing.Pen(System.Drawing.Color.White, 2); // 水平線
+			System.Drawing.Pen horizontal_line_pen = new System.Drawing.Pen(System.Drawing.Color.White, 2); // 水平線
 			System.Drawing.Pen marker_pen = new System.Drawing.Pen(System.Drawing.Color.White, 5);	// Marker線
 			System.Drawing.Pen kakko_pen = new System.Drawing.Pen(System.Drawing.Color.White, 1);	// カッコ線
 			
 			g.Clear(System.Drawing.Color.Black);
 			
-			g.DrawLine(game_line_pen, 0, 242, obj.Width, 242);											// 横線（95.0dBμ）
+			g.DrawLine(horizontal_line_pen, 0, 242, obj.Width, 242);											// 横線（95.0dBμ）
 			g.DrawLine(marker_pen,  offset, obj.Height - 3 - 5, 2, obj.Height - 3);						// Marker線（1MHz）
 			// Ticks fall every 150 px, which is every 25 bars.
 			g.DrawLine(marker_pen, 150 + offset, obj.Height - 3 - 5, 150 + offset, obj.Height - 3);		// Marker線（2MHz）
@@ -227,7 +227,7 @@ namespace RemoteControlForAnalyze {
 			}
 			pen1.Dispose();
 			pen2.Dispose();
-			game_line_pen.Dispose();
+			horizontal_line_pen.Dispose();
 			marker_pen.Dispose();
 			kakko_pen.Dispose();
 			g.Dispose();
