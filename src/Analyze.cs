@@ -200,7 +200,7 @@ namespace RemoteControlForAnalyze {
 			g.Clear(System.Drawing.Color.Black);
 			
 			g.DrawLine(horizontal_line_pen, 0, 242, obj.Width, 242);											// 横線（95.0dBμ）
-			g.DrawLine(marker_pen,  offset, obj.Height - 3 - 5, 2, obj.Height - 3);						// Marker線（1MHz）
+			g.DrawLine(marker_pen, offset, obj.Height - 3 - 5, offset, obj.Height - 3);						// Marker線（1MHz）
 			// Ticks fall every 150 px, which is every 25 bars.
 			g.DrawLine(marker_pen, 150 + offset, obj.Height - 3 - 5, 150 + offset, obj.Height - 3);		// Marker線（2MHz）
 			g.DrawLine(marker_pen, 300 + offset, obj.Height - 3 - 5, 300 + offset, obj.Height - 3);		// Marker線（3MHz）
