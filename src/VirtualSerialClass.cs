@@ -144,7 +144,7 @@ namespace RemoteControlForAnalyze {
 		/// 受信バッファを読み出します。
 		/// </summary>
 		public string ReadExisting() {
-			// On COM, DataReceived moves the port's data into ws_rx_buff, so both branches read from it.
+			// On COM, DataReceived moves the port's data into ws_rx_buff, so COM and UDP both read from it.
 			if((com_port != null) || (UdpSocket != null)) {
 				List<byte> rcvList = new List<byte>();
 				byte data;
